@@ -9,8 +9,7 @@ namespace ProcesaXML
     public class ReadWriteXML
     {
         /// <summary>
-        /// File name appended directly to the folder path, so callers must pass a path ending in a
-        /// directory separator or the file lands beside the folder.
+        /// Nombre del archivo de partida dentro de la carpeta que indica el llamador
         /// </summary>
         private static string xmlDoc = @"sIGen.pgf";
         /// <summary>
@@ -28,7 +27,7 @@ namespace ProcesaXML
             {
                 Encriptar decryptEncriptar = new Encriptar();
                 String lowercased = string.Empty;
-                lowercased = decryptEncriptar.Decrypt(File.ReadAllText(path + xmlDoc));
+                lowercased = decryptEncriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
 
                 XmlDocument doc = new XmlDocument();
                 // No resolver, so the decrypted text cannot pull in external entities or DTDs
@@ -64,7 +63,7 @@ namespace ProcesaXML
             {
                 Encriptar decryptEncriptar = new Encriptar();
                 String lowercased = string.Empty;
-                lowercased = decryptEncriptar.Decrypt(File.ReadAllText(path + xmlDoc));
+                lowercased = decryptEncriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
 
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
@@ -93,7 +92,7 @@ namespace ProcesaXML
             {
                 Encriptar decryptEncriptar = new Encriptar();
                 String lowercased = string.Empty;
-                lowercased = decryptEncriptar.Decrypt(File.ReadAllText(path + xmlDoc));
+                lowercased = decryptEncriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
 
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
@@ -127,10 +126,10 @@ namespace ProcesaXML
 
                 // The old file is deleted before the new one is written, so a failure between
                 // these steps leaves no save file and every reader returns defaults.
-                if (File.Exists(path + xmlDoc)) File.Delete(path + xmlDoc);
+                if (File.Exists(Path.Combine(path, xmlDoc))) File.Delete(Path.Combine(path, xmlDoc));
 
                 StreamWriter w;
-                w = File.CreateText(path + xmlDoc);
+                w = File.CreateText(Path.Combine(path, xmlDoc));
                 w.WriteLine(encriptar.Encrypt(source));
                 w.Close();
 

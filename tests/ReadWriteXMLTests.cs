@@ -40,4 +40,15 @@ public class ReadWriteXMLTests
         Assert.Equal(0, ReadWriteXML.ReadIQ(carpeta));
         Assert.Empty(ReadWriteXML.ReadFotos(carpeta));
     }
+
+    [Fact]
+    public void GuardaDentroDeUnaCarpetaSinSeparadorFinal()
+    {
+        string sinSeparador = carpeta.TrimEnd(Path.DirectorySeparatorChar);
+
+        Assert.True(ReadWriteXML.WriteGeneral(5, 90, new List<int> { 2 }, sinSeparador));
+
+        Assert.True(File.Exists(Path.Combine(sinSeparador, "sIGen.pgf")));
+        Assert.Equal(5, ReadWriteXML.ReadNivel(sinSeparador));
+    }
 }
