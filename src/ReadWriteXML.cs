@@ -138,9 +138,7 @@ namespace ProcesaXML
             catch (Exception ex)
             {
                 StreamWriter w;
-                // The message is used as a file name in the working directory; if that name is
-                // invalid this throws out of the method.
-                w = File.AppendText("Error: " + ex.Message);
+                w = File.AppendText("Error.log");
                 w.WriteLine(ex.Message);
 
                 w.Close();

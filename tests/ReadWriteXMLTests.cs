@@ -51,4 +51,10 @@ public class ReadWriteXMLTests
         Assert.True(File.Exists(Path.Combine(sinSeparador, "sIGen.pgf")));
         Assert.Equal(5, ReadWriteXML.ReadNivel(sinSeparador));
     }
+
+    [Fact]
+    public void SinCarpetaDondeGuardarDevuelveFalse()
+    {
+        Assert.False(ReadWriteXML.WriteGeneral(1, 100, new List<int> { 1 }, Path.Combine(carpeta, "no", "existe")));
+    }
 }
