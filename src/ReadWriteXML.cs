@@ -25,9 +25,9 @@ namespace ProcesaXML
             // "unreadable file".
             try
             {
-                Encriptar decryptEncriptar = new Encriptar();
+                Encriptar encriptar = new Encriptar();
                 String lowercased = string.Empty;
-                lowercased = decryptEncriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
+                lowercased = encriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
 
                 XmlDocument doc = new XmlDocument();
                 // No resolver, so the decrypted text cannot pull in external entities or DTDs
@@ -61,9 +61,9 @@ namespace ProcesaXML
 
             try
             {
-                Encriptar decryptEncriptar = new Encriptar();
+                Encriptar encriptar = new Encriptar();
                 String lowercased = string.Empty;
-                lowercased = decryptEncriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
+                lowercased = encriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
 
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
@@ -90,9 +90,9 @@ namespace ProcesaXML
 
             try
             {
-                Encriptar decryptEncriptar = new Encriptar();
+                Encriptar encriptar = new Encriptar();
                 String lowercased = string.Empty;
-                lowercased = decryptEncriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
+                lowercased = encriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
 
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
