@@ -26,14 +26,14 @@ namespace ProcesaXML
             try
             {
                 Encriptar encriptar = new Encriptar();
-                String lowercased = string.Empty;
-                lowercased = encriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
+                String xml = string.Empty;
+                xml = encriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
 
                 XmlDocument doc = new XmlDocument();
                 // No resolver, so the decrypted text cannot pull in external entities or DTDs
                 // while loading.
                 doc.XmlResolver = null;
-                doc.LoadXml(lowercased);
+                doc.LoadXml(xml);
                 XmlNode root = doc.SelectSingleNode("/perturbia/fotos");
 
                 // A missing fotos element makes root null and the loop throws, which the catch
@@ -62,12 +62,12 @@ namespace ProcesaXML
             try
             {
                 Encriptar encriptar = new Encriptar();
-                String lowercased = string.Empty;
-                lowercased = encriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
+                String xml = string.Empty;
+                xml = encriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
 
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
-                doc.LoadXml(lowercased);
+                doc.LoadXml(xml);
                 XmlNode root = doc.SelectSingleNode("/perturbia");
                 // A missing nivel element throws here and the method returns 0.
                 _nivel = Convert.ToInt32(root.SelectSingleNode("nivel").InnerText);
@@ -91,12 +91,12 @@ namespace ProcesaXML
             try
             {
                 Encriptar encriptar = new Encriptar();
-                String lowercased = string.Empty;
-                lowercased = encriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
+                String xml = string.Empty;
+                xml = encriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
 
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
-                doc.LoadXml(lowercased);
+                doc.LoadXml(xml);
                 XmlNode root = doc.SelectSingleNode("/perturbia");
                 // A missing iq element throws here and the method returns 0.
                 _iq = Convert.ToInt32(root.SelectSingleNode("iq").InnerText);
