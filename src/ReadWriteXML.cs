@@ -26,8 +26,7 @@ namespace ProcesaXML
             try
             {
                 Encriptar encriptar = new Encriptar();
-                String xml = string.Empty;
-                xml = encriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
+                String xml = encriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
 
                 XmlDocument doc = new XmlDocument();
                 // No resolver, so the decrypted text cannot pull in external entities or DTDs
@@ -62,8 +61,7 @@ namespace ProcesaXML
             try
             {
                 Encriptar encriptar = new Encriptar();
-                String xml = string.Empty;
-                xml = encriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
+                String xml = encriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
 
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
@@ -91,8 +89,7 @@ namespace ProcesaXML
             try
             {
                 Encriptar encriptar = new Encriptar();
-                String xml = string.Empty;
-                xml = encriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
+                String xml = encriptar.Decrypt(File.ReadAllText(Path.Combine(path, xmlDoc)));
 
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
